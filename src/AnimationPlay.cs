@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the default clip of the Animation component on this object once at start.
+/// </summary>
+public class AnimationPlay : MonoBehaviour
+{
+    private Animation anim;
+
+    private void Start()
+    {
+        this.anim = base.GetComponent<Animation>();
+        this.anim.Play();
+    }
+
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyMoneyItem : MonoBehaviour
+{
+   
+    public void DestroyItem()
+    {
+        Destroy(gameObject);
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NodeCounter : MonoBehaviour
+{
+    public int CheckPointNum;
+    public Node node;
+}

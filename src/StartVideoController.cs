@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StartVideoController : MonoBehaviour
+{
+
+    private void OnEnable()
+    {
+
+        transform.parent = null;
+    }
+}
