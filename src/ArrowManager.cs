@@ -33,8 +33,10 @@ public class ArrowManager : MonoBehaviour
     }
     public void BagOn()
     {
+        bag.SetActive(true);
     }
     public void BagOf()
     {
+        bag.SetActive(false);
     }
 }

@@ -31,6 +31,7 @@ public class CullingObject : MonoBehaviour
         {
             allSceneObject[i].enabled = false;
         }
+        StartCoroutine(FindNearestObject());
     }
     public void activeObject()
     {

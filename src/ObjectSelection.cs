@@ -852,9 +852,9 @@ public class ObjectSelection : MonoBehaviour
             if (Data.Instance.GetTotalWatchVideoCharacter(id) == charaters.targetWatch[id])
             {
                 buyPannel.SetActive(false);
-                purchaseItem = Data.Instance.GetPurchasePentList().ToList();
+                purchaseItem = Data.Instance.GetPurchaseCharacterList().ToList();
                 purchaseItem.Add(id);
-                Data.Instance.SetPurchasePentList(purchaseItem.ToArray());
+                Data.Instance.SetPurchaseCharacterList(purchaseItem.ToArray());
             }
         }
 

@@ -1,0 +1,9 @@
+// kind of store product
+public enum ItemType
+{
+    Gold,
+    Cash,
+    RemoveAds,
+    UnlockAll,
+    UnlockAllMission
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MegaRampFinishedPoint : MonoBehaviour
+{
+    public Camera mainCamera;
+}
