@@ -252,6 +252,7 @@ namespace UnityEngine
                 }
             }
             Component c = (Component)Activator.CreateInstance(type, true);
+            Engine.FillSerialized(c);
             Attach(c);
             if (c is MonoBehaviour mb && activeInHierarchy) Engine.Wake(mb);
             return c;

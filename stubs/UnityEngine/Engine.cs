@@ -504,6 +504,28 @@ namespace UnityEngine
             return v;
         }
 
+        // as the scene loader leaves them: serialized fields are never null (empty strings, arrays and lists, new plain classes)
+        internal static void FillSerialized(object target)
+        {
+            for (Type t = target.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField))) || f.GetValue(target) != null || ft.IsValueType) continue;
+                    if (ft == typeof(string)) f.SetValue(target, "");
+                    else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(ft));
+                    else if (ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.Assembly != typeof(object).Assembly && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object value = Activator.CreateInstance(ft);
+                        f.SetValue(target, value);
+                        FillSerialized(value);
+                    }
+                }
+            }
+        }
+
         internal static Object CopyPlain(Object original)
         {
             Object copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
