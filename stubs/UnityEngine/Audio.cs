@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
-            oneShotLeft = System.Math.Max(oneShotLeft, clip.length);
+            if (clip != null) oneShotLeft = System.Math.Max(oneShotLeft, clip.length);
         }
 
         internal override void Tick(float dt)

@@ -159,6 +159,14 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Step(deltaTime);
         }
 
+        // makes a built object a prefab asset: out of the scene (no life cycle, not found), active so that its copies are
+        public static GameObject Prefab(GameObject go)
+        {
+            foreach (GameObject g in go.Hierarchy(true).ToArray()) objects.Remove(g);
+            go.m_active = true;
+            return go;
+        }
+
         public static void SetKey(KeyCode key, bool down)
         {
             SetInput("key:" + key, down);
@@ -668,7 +676,7 @@ namespace UnityEngine
 
         internal static void Log(string condition, string stackTrace, LogType type)
         {
-            Console.WriteLine(type == LogType.Log ? condition : type + ": " + condition);
+            Console.WriteLine(type == LogType.Log ? condition : type + ": " + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
             logMessageReceived?.Invoke(condition, stackTrace, type);
         }
 
