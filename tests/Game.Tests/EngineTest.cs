@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,16 +17,20 @@ public abstract class EngineTest : IDisposable
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        foreach (Type t in typeof(Data).Assembly.GetTypes())
+        foreach (var (f, v) in Initial)
         {
-            if (t.ContainsGenericParameters) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            }
-            t.TypeInitializer?.Invoke(null, null);
+            f.SetValue(null, v is Array a ? a.Clone() : v is IList l && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), l) : v);
         }
     }
+
+    // the game's static fields as they stood before any test ran
+    static readonly List<(FieldInfo, object)> Initial = typeof(Data).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t =>
+        {
+            RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        })
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToList();
 
     public void Dispose()
     {
