@@ -4,13 +4,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using UnityEngine.Purchasing.Extension;
 using UnityEngine.Purchasing.Security;
-
-[assembly: InternalsVisibleTo("Game.Tests")]
 
 namespace UnityEngine.Purchasing.Extension
 {
