@@ -97,6 +97,7 @@ namespace UnityEngine
 
         public static void Step(float deltaTime = 0.02f)
         {
+            Reap();
             inStep = true;
             frameCount++;
             Engine.deltaTime = deltaTime * timeScale;
@@ -137,18 +138,24 @@ namespace UnityEngine
                     if (!c.destroyed) c.Tick(Engine.deltaTime);
                 }
             }
-            foreach (var d in doomed.ToArray())
-            {
-                if (now < d.Value - 1e-6) continue;
-                doomed.Remove(d);
-                if (d.Key) DestroyNow(d.Key);
-            }
+            Reap();
             inStep = false;
             if (pendingScene != null)
             {
                 Scene s = pendingScene.Value;
                 pendingScene = null;
                 LoadNow(s);
+            }
+        }
+
+        // the destroys that are due (those asked for between frames go before the next frame)
+        static void Reap()
+        {
+            foreach (var d in doomed.ToArray())
+            {
+                if (now < d.Value - 1e-6) continue;
+                doomed.Remove(d);
+                if (d.Key) DestroyNow(d.Key);
             }
         }
 
