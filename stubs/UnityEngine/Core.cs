@@ -74,29 +74,19 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Clone(original, null, null, null);
+            return Clone(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Clone(original, position, rotation, null);
+            return Clone(original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Clone(original, position, rotation, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Clone(original, null, null, parent);
-        }
-
-        static T Clone<T>(T original, Vector3? position, Quaternion? rotation, Transform parent) where T : Object
+        static T Clone<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) return (T)Engine.CopyPlain(original);
-            GameObject copy = Engine.CopyHierarchy(source, position, rotation, parent);
+            GameObject copy = Engine.CopyHierarchy(source, position, rotation);
             if (original is GameObject) return copy as T;
             int index = source.components.IndexOf((Component)(object)original);
             return copy.components[index] as T;
@@ -133,16 +123,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject == null ? default(T) : gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -184,14 +164,11 @@ namespace UnityEngine
         public bool isActiveAndEnabled { get { return m_enabled && gameObject != null && gameObject.activeInHierarchy; } }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
         internal bool m_active = true;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object")
         {
@@ -287,11 +264,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>().FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return Hierarchy(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
@@ -316,7 +288,7 @@ namespace UnityEngine
             return tag == t;
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy) return;
             foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToArray())
@@ -335,15 +307,6 @@ namespace UnityEngine
             return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 
     public enum Space { World, Self }
@@ -388,12 +351,6 @@ namespace UnityEngine
         {
             get { return rotation.eulerAngles; }
             set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
         }
 
         public Vector3 forward
@@ -441,16 +398,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t?.children.FirstOrDefault(c => c.name == part);
-            }
-            return t;
-        }
-
         public IEnumerator GetEnumerator()
         {
             return children.ToList().GetEnumerator();
@@ -484,11 +431,6 @@ namespace UnityEngine
             return rotation * d;
         }
 
-        public Vector3 InverseTransformDirection(Vector3 d)
-        {
-            return Quaternion.Inverse(rotation) * d;
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position);
@@ -505,17 +447,6 @@ namespace UnityEngine
             Quaternion q = Quaternion.Euler(eulers);
             if (relativeTo == Space.Self) m_localRotation = m_localRotation * q;
             else rotation = q * rotation;
-        }
-
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Rotate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
-            rotation = q * rotation;
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -595,16 +526,6 @@ namespace UnityEngine
             Engine.timers.RemoveAll(t => t.owner == (object)this);
         }
 
-        public void CancelInvoke(string methodName)
-        {
-            Engine.timers.RemoveAll(t => t.owner == (object)this && t.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.timers.Any(t => t.owner == (object)this && t.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartRoutine(this, routine, null);
@@ -615,29 +536,14 @@ namespace UnityEngine
             return Engine.StartRoutine(this, (IEnumerator)Engine.CallRaw(this, methodName, null), methodName);
         }
 
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            return Engine.StartRoutine(this, (IEnumerator)Engine.CallRaw(this, methodName, value), methodName);
-        }
-
         public void StopCoroutine(IEnumerator routine)
         {
             Engine.StopRoutines(c => c.owner == this && c.routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Engine.StopRoutines(c => c == routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             Engine.StopRoutines(c => c.owner == this && c.methodName == methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopRoutines(c => c.owner == this);
         }
 
         public static void print(object message)

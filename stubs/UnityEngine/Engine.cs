@@ -210,11 +210,6 @@ namespace UnityEngine
             later.Add(a);
         }
 
-        internal static void After(float seconds, Action a)
-        {
-            timers.Add(new Timer { action = a, due = now + seconds, repeat = -1f, frame = inStep ? frameCount : frameCount - 1 });
-        }
-
         internal static void AddTimer(MonoBehaviour mb, string method, float time, float repeat)
         {
             timers.Add(new Timer
@@ -430,7 +425,7 @@ namespace UnityEngine
         }
 
         // Instantiate: a deep copy of the hierarchy, references inside it pointed at the copies
-        internal static GameObject CopyHierarchy(GameObject source, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static GameObject CopyHierarchy(GameObject source, Vector3? position, Quaternion? rotation)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<KeyValuePair<Component, Component>>();
@@ -438,16 +433,8 @@ namespace UnityEngine
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
             root.name = source.name + "(Clone)";
             Transform rt = root.transform;
-            if (parent != null)
-            {
-                rt.m_parent = parent;
-                parent.children.Add(rt);
-            }
-            else
-            {
-                rt.localPosition = source.transform.position;
-                rt.localRotation = source.transform.rotation;
-            }
+            rt.localPosition = source.transform.position;
+            rt.localRotation = source.transform.rotation;
             if (position != null)
             {
                 rt.position = position.Value;
@@ -459,7 +446,7 @@ namespace UnityEngine
 
         static GameObject CopyObjects(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
-            GameObject g = new GameObject(src.name, true) { m_active = src.m_active, tag = src.tag, layer = src.layer };
+            GameObject g = new GameObject(src.name, true) { m_active = src.m_active, tag = src.tag };
             map[src] = g;
             foreach (Component c in src.components.Where(c => !c.destroyed))
             {
@@ -606,11 +593,6 @@ namespace UnityEngine
             return Down("button:" + name);
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return Engine.held.Contains("mouse:" + button);
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return Down("mouse:" + button);
@@ -697,7 +679,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Application.Log(message?.ToString(), "", LogType.Log); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Application.Log(message?.ToString(), "", LogType.Warning); }
         public static void LogError(object message) { Application.Log(message?.ToString(), "", LogType.Error); }
         public static void LogException(Exception e) { Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
     }
