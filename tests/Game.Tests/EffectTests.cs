@@ -4,13 +4,6 @@ using Xunit;
 
 public class EffectTests : EngineTest
 {
-    static GameObject At(string name, Vector3 p, params System.Type[] parts)
-    {
-        GameObject go = new GameObject(name, parts);
-        go.transform.position = p;
-        return go;
-    }
-
     static AudioClip Clip(string name)
     {
         return AudioClip.Create(name, 44100, 1, 44100, false);

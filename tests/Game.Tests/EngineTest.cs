@@ -45,6 +45,20 @@ public abstract class EngineTest : IDisposable
         return go.AddComponent<T>();
     }
 
+    protected static GameObject Off()
+    {
+        GameObject g = new GameObject();
+        g.SetActive(false);
+        return g;
+    }
+
+    protected static GameObject At(string name, Vector3 p, params Type[] parts)
+    {
+        GameObject go = new GameObject(name, parts);
+        go.transform.position = p;
+        return go;
+    }
+
     protected static T Add<T>(GameObject parent, string name = null) where T : Component
     {
         GameObject go = new GameObject(name ?? typeof(T).Name);

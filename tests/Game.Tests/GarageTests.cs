@@ -14,8 +14,6 @@ public class GarageTests : EngineTest
         return a;
     }
 
-    internal static GameObject Off() => Gos(1, false)[0];
-
     internal static SoundManger Sound()
     {
         SoundManger m = Make<SoundManger>();

@@ -4,13 +4,6 @@ using Xunit;
 
 public class ModeTests : EngineTest
 {
-    static GameObject Off()
-    {
-        GameObject g = new GameObject();
-        g.SetActive(false);
-        return g;
-    }
-
     static GameObject[] Offs() => new[] { Off(), Off() };
 
     static Transform At(float x)

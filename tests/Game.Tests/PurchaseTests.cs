@@ -24,13 +24,6 @@ public abstract class StoreSceneTest : EngineTest
     // product ids the store was asked for
     protected IEnumerable<string> Asked() => log.Where(l => l.StartsWith("Purchasing product asy")).Select(l => l.Split('\'')[1]);
 
-    protected static GameObject Off()
-    {
-        GameObject g = new GameObject();
-        g.SetActive(false);
-        return g;
-    }
-
     protected static MyIAPManager Store()
     {
         AdsIds ids = Make<AdsIds>();

@@ -6,13 +6,6 @@ using Xunit;
 
 public class WorldTests : EngineTest
 {
-    static GameObject At(string name, Vector3 p, params System.Type[] parts)
-    {
-        GameObject go = new GameObject(name, parts);
-        go.transform.position = p;
-        return go;
-    }
-
     static GameObject Child(GameObject parent, string name, Vector3 p, params System.Type[] parts)
     {
         GameObject go = At(name, p, parts);
