@@ -18,7 +18,7 @@ public class FadeInFadeOut : MonoBehaviour
     public void FadeIn()
     {
 
-       whiteScreen.CrossFadeAlpha(0, 30 * Time.deltaTime, false);
+       whiteScreen.CrossFadeAlpha(1, 30 * Time.deltaTime, false);
         Invoke("FadeOut", 3f);
 
     }

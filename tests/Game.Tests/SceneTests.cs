@@ -182,13 +182,15 @@ public class SceneTests : EngineTest
         CanvasRenderer white = f.whiteScreen.canvasRenderer;
         Engine.Run(2.5f);
         Assert.Equal(0.5f, white.GetAlpha(), 2);
-        white.SetAlpha(1);
+        white.SetAlpha(0);
         m.FadeIn();
         Engine.Run(1.9f);
-        Assert.Equal(0f, white.GetAlpha());
+        Assert.Equal(1f, white.GetAlpha());
         Assert.False(m.ObjectOn[0].activeSelf || !m.ObjectOf[0].activeSelf);
         Engine.Run(0.2f);
         Assert.True(m.ObjectOn[0].activeSelf);
         Assert.False(m.ObjectOf[0].activeSelf || both.activeSelf);
+        Engine.Run(6f);
+        Assert.Equal(0f, white.GetAlpha());
     }
 }
