@@ -129,6 +129,7 @@ public class GamePlayStore : MonoBehaviour {
 
 			break;
 		case "btnHealth":
+			money = Data.Instance.GetCoins ();
 			if (GlobalConstant.playerHealth < 100) {
 				GlobalConstant.playerHealth = 100;
 				money = money - 50;

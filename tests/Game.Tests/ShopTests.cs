@@ -146,6 +146,10 @@ public class ShopTests : EngineTest
         s.HealthitemBtnClick("Half");
         Assert.True(s.notEnoghMoneyPannel.activeSelf);
         Assert.Equal(25, GlobalConstant.playerHealth);
+        Data.Instance.SetCoins(400);
+        s.BtnClick("btnHealth");
+        Assert.Equal(350, Data.Instance.GetCoins());
+        Assert.Equal(100, GlobalConstant.playerHealth);
 
         s.BtnClick("btnCancel");
         Assert.Equal(1, Time.timeScale);
