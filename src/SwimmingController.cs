@@ -82,6 +82,7 @@ public class SwimmingController : MonoBehaviour
         if (other.gameObject.tag == "pool")
         {
             isSwimming = false;
+            CancelInvoke();
             animator.SetBool("isSwimming", false);
             GetComponent<Rigidbody>().useGravity = true;
 

@@ -263,7 +263,9 @@ public class PlayerTests : CityTest
         Assert.True(GlobalConstant.isSwmming && p.GetComponent<ThirdPersonUserControl>().swimingSoundSource.activeSelf);
         Assert.False(p.GetComponent<Rigidbody>().useGravity || p.GetComponent<HeadLookController>().enabled);
         p.SendMessage("OnTriggerExit", pool);
-        Engine.Step();
+        float hp = GlobalConstant.playerHealth;
+        Engine.Run(0.5f);
+        Assert.Equal(hp, GlobalConstant.playerHealth);
         Assert.False(GlobalConstant.isSwmming || p.GetComponent<Animator>().GetBool("isSwimming"));
         Assert.True(p.GetComponent<Rigidbody>().useGravity && p.GetComponent<HeadLookController>().enabled);
         p.SendMessage("OnTriggerEnter", Tagged("water"));
