@@ -546,7 +546,7 @@ public class GuideText : MonoBehaviour
             {
                 cars[i].isKinematic = true;
             }
-            Destroy(gameController.CompleteScene);
+            gameController.CompleteScene.SetActive(false);
             player.gameObject.transform.position = playerPosition[0].transform.position;
         }
     }
