@@ -51,9 +51,8 @@ public class GuidController : MonoBehaviour {
 		isSkip = true;
 	}
 	public void ExitButton(){
-		guidPannel.SetActive (false);
-		mainControl.SetActive(true);
-	
+		turn = sentenceList.Length - 1;
+		ContinueButton ();
 	}
 
 	IEnumerator PlayText(string story)

@@ -170,19 +170,19 @@ public class MissionTests : CityTest
     {
         GuideText enter = Point(p => p.isDoorPoint = p.isEnterDoor = true), leave = Point(p => p.isDoorPoint = p.isExitDoor = true);
         GameController gc = GameController.Instance;
-        GameObject city = gc.CompleteScene, world = gc.openWorldHandler.enviorment = Objs(1, false)[0];
+        GameObject city = gc.openWorldHandler.enviorment = gc.CompleteScene;
         Enter(enter, player);
         Assert.True(car.isKinematic);
         Engine.Run(3.1f);
         Assert.True(inside.activeSelf && enter.nextPoint[0].activeSelf);
-        Assert.False(enter.gameObject.activeSelf || city);
+        Assert.False(enter.gameObject.activeSelf || city.activeSelf);
         Assert.Equal(spot.position, player.position);
         player.position = Vector3.zero;
         Enter(leave, player);
         Engine.Run(3.1f);
         Assert.False(inside.activeSelf || leave.gameObject.activeSelf || car.isKinematic);
-        Assert.True(world.activeSelf && leave.nextPoint[0].activeSelf);
-        Assert.Same(world, gc.CompleteScene);
+        Assert.True(city.activeSelf && leave.nextPoint[0].activeSelf);
+        Assert.Same(city, gc.CompleteScene);
         Assert.Equal(0.3f, car.transform.position.y, 3);
         Assert.Equal(spot.position, player.position);
     }
@@ -228,9 +228,12 @@ public class MissionTests : CityTest
         Assert.False(guide.guidPannel.activeSelf || g.dailougeCamera.activeSelf || Kinematic(player) || GlobalConstant.isguide);
         Assert.True(guide.mainControl.activeSelf && GameController.Instance.mainCamera.enabled);
         Assert.Equal(0, guide.turn);
-        guide.ShowText();
+        GuideText h = Point(p => (p.isDialoguePoint, p.sentenceList, p.dailougeCamera) = (true, new[] { "A", "B" }, g.dailougeCamera));
+        Enter(h, player);
+        guide.ContinueButton();
         guide.ExitButton();
-        Assert.True(guide.mainControl.activeSelf && !guide.guidPannel.activeSelf);
+        Assert.False(guide.guidPannel.activeSelf || g.dailougeCamera.activeSelf || Kinematic(player) || GlobalConstant.isguide);
+        Assert.True(guide.mainControl.activeSelf && guide.turn == 0);
     }
 
     [Fact]
