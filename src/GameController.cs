@@ -167,7 +167,7 @@ public class GameController : MonoBehaviour {
 			//open world
 			if(!Data.Instance.GetMoneyReceivedOneTime ()){
 				Data.Instance.SetMoneyReceivedOneTime (true);
-				Data.Instance.SetCoins (500);
+				Data.Instance.SetCoins (Data.Instance.GetCoins () + 500);
 			}
 			SceneActive();
 			GlobalConstant.isTagChanged = false;

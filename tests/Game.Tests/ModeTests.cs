@@ -97,11 +97,12 @@ public class ModeTests : EngineTest
     }
 
     [Fact]
-    public void J28_OpenWorldStartingMoneyIsGivenOnlyOnce()
+    public void J28_OpenWorldStartingMoneyIsAddedOnlyOnce()
     {
-        Data.Instance.SetMoneyReceivedOneTime(true);
         Data.Instance.SetCoins(40);
-        Scene(6);
-        Assert.Equal(40, Data.Instance.GetCoins());
+        GameController g = Scene(6);
+        Assert.Equal(540, Data.Instance.GetCoins());
+        g.SendMessage("Start");
+        Assert.Equal(540, Data.Instance.GetCoins());
     }
 }
