@@ -1067,6 +1067,9 @@ public class ObjectSelection : MonoBehaviour
 
     public void Unlockpack(int packNum)
     {
+        purchasedVehicleList = Data.Instance.GetPurchaseVehicleList();
+        purchasedCharacterList = Data.Instance.GetPurchaseCharacterList();
+        purchasedGunsList = Data.Instance.GetPurchaseGunsList();
         switch (packNum)
         {
             case 0:
@@ -1096,7 +1099,8 @@ public class ObjectSelection : MonoBehaviour
                         Data.Instance.SetPurchaseGunsList(purchaseGunList.ToArray());
                     }
                 }
-                GlobalConstant.money = GlobalConstant.money + 1000;
+                Data.Instance.SetCoins(Data.Instance.GetCoins() + 1000);
+                GlobalConstant.money = Data.Instance.GetCoins();
                 Data.Instance.SetPack1(true);
                 packInAppBtn[packNum].SetActive(false);
                 break;
@@ -1129,7 +1133,8 @@ public class ObjectSelection : MonoBehaviour
                         Data.Instance.SetPurchaseGunsList(purchaseGunList.ToArray());
                     }
                 }
-                GlobalConstant.money = GlobalConstant.money + 2000;
+                Data.Instance.SetCoins(Data.Instance.GetCoins() + 2000);
+                GlobalConstant.money = Data.Instance.GetCoins();
                 Data.Instance.SetPack2(true);
                 packInAppBtn[packNum].SetActive(false);
                 break;
@@ -1160,7 +1165,8 @@ public class ObjectSelection : MonoBehaviour
                         Data.Instance.SetPurchaseGunsList(purchaseGunList.ToArray());
                     }
                 }
-                GlobalConstant.money = GlobalConstant.money + 3000;
+                Data.Instance.SetCoins(Data.Instance.GetCoins() + 3000);
+                GlobalConstant.money = Data.Instance.GetCoins();
                 Data.Instance.SetPack3(true);
                 packInAppBtn[packNum].SetActive(false);
                 break;
@@ -1194,7 +1200,8 @@ public class ObjectSelection : MonoBehaviour
                     }
 
                 }
-                GlobalConstant.money = GlobalConstant.money + 4000;
+                Data.Instance.SetCoins(Data.Instance.GetCoins() + 4000);
+                GlobalConstant.money = Data.Instance.GetCoins();
                 Data.Instance.SetPack4(true);
                 packInAppBtn[packNum].SetActive(false);
                 break;

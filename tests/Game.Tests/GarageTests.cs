@@ -211,6 +211,9 @@ public class GarageTests : EngineTest
         Assert.False(s.packInAppBtn[1].activeSelf);
         Engine.Step();
         Assert.Equal("2000", s.moneyText.text);
+        InAppsData.Pack(0);
+        Assert.Equal(new[] { 0, 1 }, Data.Instance.GetPurchaseVehicleList());
+        Assert.Equal(3000, Data.Instance.GetCoins());
 
         s.UnlockAllCars();
         s.UnlockAllMonsterTruck();
