@@ -62,9 +62,9 @@ public class InAppsData : MonoBehaviour
     /// </summary>
     public static void RemoveAdsPurchased()
     {
-        // The banner is destroyed only when an AdMob object is loaded; the saved flag is written
-        // either way.
-        if (FindObjectOfType<AdMob>())
+        // The banner is destroyed only when an AdMob object is loaded and made one (no RemoveAds
+        // yet); the saved flag is written either way.
+        if (FindObjectOfType<AdMob>() && PlayerPrefs.GetInt("RemoveAds") == 0)
         {
             AdMob.DestroyBanner();
         }

@@ -124,13 +124,17 @@ public class RewardTests : EngineTest
         Assert.Equal((1, 9, 9), (PlayerPrefs.GetInt("unlockallMission"), Data.Instance.GetUnlockLevelModeChase(), Data.Instance.GetUnlockLevelModeShoot()));
         InAppsData.RemoveAdsPurchased();
         Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+        AdMob ad = Make<AdMob>();
+        ad.gameObject.SetActive(true);
+        Engine.Step();
+        // unlock all after remove ads: AdMob made no banner, the trucks still come
+        InAppsData.UnlockAllPurchased();
+        Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseMonsterTruckList());
         // unlock all: no ads too, the banner goes
         PlayerPrefs.DeleteKey("RemoveAds");
-        Make<AdMob>().gameObject.SetActive(true);
-        Engine.Step();
+        ad.SendMessage("Start");
         InAppsData.UnlockAllPurchased();
         BannerView banner = (BannerView)typeof(AdMob).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         Assert.Equal((1, 1, true), (PlayerPrefs.GetInt("unlockall"), PlayerPrefs.GetInt("RemoveAds"), banner.destroyed));
-        Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseMonsterTruckList());
     }
 }
