@@ -23,10 +23,10 @@ public class InAppPurchased : MonoBehaviour
         switch (inappNumber)
         {
             case 0:
-                inAppScript.BuyProductID(MyIAPManager.purchaseIDController[inappNumber].purchaseID, 100);
+                inAppScript.CashInApp(inappNumber, 100);
                 break;
             case 1:
-                inAppScript.BuyProductID(MyIAPManager.purchaseIDController[inappNumber].purchaseID, 200);
+                inAppScript.CashInApp(inappNumber, 200);
                 break;
             case 2:
                 break;

@@ -756,7 +756,7 @@ public class ObjectSelection : MonoBehaviour
 
     public void InApp(int id, int coins)
     {
-        inAppScript.BuyProductID(MyIAPManager.purchaseIDController[id].purchaseID, coins);
+        inAppScript.CashInApp(id, coins);
     }
 
     public void Equipped()

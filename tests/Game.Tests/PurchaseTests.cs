@@ -121,10 +121,10 @@ public class PurchaseTests : StoreSceneTest
         m.UnlockAll();
         m.UnlockAllMIssion();
         foreach (InAppPurchased x in b) x.Clicked();
-        g.InApp(3, 900);
+        g.InApp(1, 900);
         g.UnlockAllBtn();
         Engine.Step();
-        Assert.Equal(new[] { 5, 4, 0, 1, 2, 0, 1, 2, 3, 1 }.Select(i => Ids[i]), Asked());
+        Assert.Equal(new[] { 5, 4, 0, 1, 2, 3, 5, 2, 5, 1 }.Select(i => Ids[i]), Asked());
         Assert.Equal(0, Data.Instance.GetCoins());
         Assert.Equal(new[] { 0, 0, 0 }, Flags());
         Assert.Equal(new[] { 0 }, Data.Instance.GetPurchaseMonsterTruckList());
@@ -140,7 +140,8 @@ public class PurchaseTests : StoreSceneTest
         UnityPurchasing.paid = true;
         // the missions answer arrives after cash was asked for: only cash is granted
         m.UnlockAllMIssion();
-        m.CashInApp(0, 500);
+        g.inAppCash.reward = new[] { 500, 900 };
+        g.InAppButton(0);
         Engine.Step();
         Assert.Equal(500, Data.Instance.GetCoins());
         Assert.Equal("500", g.moneyText.text);
