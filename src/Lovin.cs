@@ -54,7 +54,14 @@ public class Lovin : MonoBehaviour
                 AudioListener.volume = 1;
                 string currencyType = split[2];
                // The reward is chosen by GlobalConstant.watchVideo, not by the event's amount.
-               InAppsData.RewardedAdWatched();
+               if (GlobalConstant.isStoreWatch)
+               {
+                   InAppsData.StoreRewardedAdWathced();
+               }
+               else
+               {
+                   InAppsData.RewardedAdWatched();
+               }
 
                 AppLovin.LoadRewardedInterstitial();
             }

@@ -68,7 +68,14 @@ public class VungleScript : MonoBehaviour
         {
             if (rewardedAd)
             {
-                InAppsData.RewardedAdWatched();
+                if (GlobalConstant.isStoreWatch)
+                {
+                    InAppsData.StoreRewardedAdWathced();
+                }
+                else
+                {
+                    InAppsData.RewardedAdWatched();
+                }
             }
         }
         simpleAd = false;

@@ -192,11 +192,23 @@ public class GarageTests : EngineTest
             Assert.Equal(n < 2, s.buyPannel.activeSelf);
         }
 
+        // Unity Ads without a video: Vungle, then AppLovin serve the guns' views
+        Advertisement.Initialize(null, false);
+        VungleScript.vunglePlacementID = "P";
+        Make<VungleScript>().gameObject.SetActive(true);
+        Engine.Run(0.1f);
         s.BtnClick("btnGuns");
         s.GunSelectBtn(1);
         s.WatchVideoBtn();
         Engine.Step();
         Assert.Equal(new[] { 0, 1 }, Data.Instance.GetPurchaseGunsList());
+        Lovin.sdkKey = "key";
+        Make<Lovin>().gameObject.SetActive(true);
+        Engine.Run(0.1f);
+        s.GunSelectBtn(2);
+        s.WatchVideoBtn();
+        Engine.Step();
+        Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseGunsList());
     }
 
     [Fact]
