@@ -133,7 +133,7 @@ public class ShowAds : MonoBehaviour
             Vungle.playAd(VungleScript.vunglePlacementID);
             VungleScript.simpleAd = true;
             AppController.adShowing = true;
-            AudioListener.pause = true;
+            AudioListener.volume = 0f;
         }
     }
 
@@ -184,7 +184,7 @@ public class ShowAds : MonoBehaviour
             Vungle.playAd(VungleScript.vunglePlacementID);
             VungleScript.rewardedAd = true;
             AppController.adShowing = true;
-            AudioListener.pause = true;
+            AudioListener.volume = 0f;
         }
     }
 

@@ -229,12 +229,13 @@ public class AdsTests : EngineTest
         ads.AdMobInterstitial();
         ads.ShowAppLovin();
         ads.ShowVungle();
-        Assert.True(VungleScript.simpleAd && AppController.adShowing && AudioListener.pause);
+        Assert.True(VungleScript.simpleAd && AppController.adShowing && AudioListener.volume == 0);
         ads.ShowUnity();
         Assert.True(ads.simple.activeSelf && !ads.rewarded.activeSelf);
         Engine.Run(0.1f);
         Assert.Equal("CAULV", Shown());
-        Assert.False(VungleScript.simpleAd);
+        Assert.False(VungleScript.simpleAd || AudioListener.pause);
+        Assert.Equal(1, AudioListener.volume);
         // plain ads, a skipped or failed rewarded view grant nothing; a finished one does
         Assert.Equal(0, Coins());
         MethodInfo result = typeof(ShowAds).GetMethod("HandleShowResult", BindingFlags.NonPublic | BindingFlags.Instance);
