@@ -114,6 +114,9 @@ public class GamePlayStore : MonoBehaviour {
 			soundmanager.BtnClickSound();
 			break;
 		case "btnWatchVideo":
+			GlobalConstant.watchVideo = 6;
+			GlobalConstant.isStoreWatch = false;
+			VideoAdsController.ShowRewardedAd ();
 			soundmanager.BtnClickSound();
 			break;
 		case "btnNotNow":

@@ -1,6 +1,7 @@
 using System.Linq;
 using HWRWeaponSystem;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 using static GarageTests;
@@ -155,6 +156,13 @@ public class ShopTests : EngineTest
         Assert.Equal(1, Time.timeScale);
         Assert.True(s.mainPannel.activeSelf);
         Assert.False(GlobalConstant.isPause || s.gameplayStore.activeSelf || s.purchaseMsg.activeSelf);
+        // a finished video in the paused store: ammo, then play resumes
+        s.BtnClick("btnInGamePannel");
+        Advertisement.Initialize("game", false);
+        GlobalConstant.isStoreWatch = true;
+        s.BtnClick("btnWatchVideo");
+        Engine.Step();
+        Assert.Equal((240, 1f, false), (GlobalConstant.ammoCount, Time.timeScale, GlobalConstant.isPause));
     }
 
     [Fact]
