@@ -53,7 +53,7 @@ public class Lovin : MonoBehaviour
                 double amount = double.Parse(split[1]);
                 AudioListener.volume = 1;
                 string currencyType = split[2];
-               // The reward is chosen by GlobalConstant.watchVideo, not by the event's amount.
+               // The reward is chosen by isStoreWatch and GlobalConstant.watchVideo, not by the event's amount.
                if (GlobalConstant.isStoreWatch)
                {
                    InAppsData.StoreRewardedAdWathced();
