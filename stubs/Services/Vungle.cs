@@ -1,7 +1,8 @@
 // Stand-in for the Vungle Unity plugin (global Vungle), playing a device with the network reachable:
-// init makes its placements available; a played ad starts and is watched to the end on the next frame.
+// init with an app id makes its placements available; a played ad starts and is watched to the end on the next frame.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class AdFinishedEventArgs
@@ -23,7 +24,7 @@ public static class Vungle
         appId = id;
         Engine.Later(() =>
         {
-            placements.UnionWith(placementIds);
+            if (!string.IsNullOrEmpty(id)) placements.UnionWith(placementIds.Where(p => !string.IsNullOrEmpty(p)));
             onInitializeEvent?.Invoke();
         });
     }

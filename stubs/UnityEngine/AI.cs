@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the navigation agent and NavMesh queries (a flat mesh everywhere, straight paths).
+// Stand-in for the Unity engine: the navigation agent and NavMesh queries (a flat mesh on the ground plane y = 0, straight paths).
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
@@ -10,8 +10,8 @@ namespace UnityEngine.AI
     {
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0, sourcePosition.z) };
+            return System.Math.Abs(sourcePosition.y) <= maxDistance;
         }
     }
 
@@ -51,9 +51,10 @@ namespace UnityEngine.AI
 
         internal override void Tick(float dt)
         {
+            // whole steps until it stands within the stopping distance, as the engine's agent stops
             if (enabled && desiredVelocity != Vector3.zero)
             {
-                transform.position = Vector3.MoveTowards(transform.position, destination, System.Math.Min(speed * dt, remainingDistance - stoppingDistance));
+                transform.position = Vector3.MoveTowards(transform.position, destination, speed * dt);
             }
         }
     }

@@ -379,11 +379,14 @@ namespace UnityEngine
             bool was = gameObject.activeInHierarchy;
             Vector3 pos = position;
             Quaternion rot = rotation;
+            Vector3 scale = WorldScale(this);
             m_parent?.children.Remove(this);
             m_parent = p;
             p?.children.Add(this);
             if (worldPositionStays)
             {
+                Vector3 ps = WorldScale(p);
+                m_localScale = new Vector3(scale.x / ps.x, scale.y / ps.y, scale.z / ps.z);
                 position = pos;
                 rotation = rot;
             }
@@ -406,6 +409,11 @@ namespace UnityEngine
         static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        }
+
+        static Vector3 WorldScale(Transform t)
+        {
+            return t == null ? Vector3.one : Scale(t.m_localScale, WorldScale(t.m_parent));
         }
 
         public Vector3 TransformPoint(Vector3 p)

@@ -539,6 +539,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Engine.deltaTime; } }
+        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get { return (float)Engine.now; } }
         public static int frameCount { get { return Engine.frameCount; } }
 
@@ -752,12 +753,15 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string name)
         {
-            Engine.LoadScene(new Scene(name, Engine.buildScenes.IndexOf(name)));
+            if (Engine.buildScenes.Contains(name)) LoadScene(Engine.buildScenes.IndexOf(name));
+            else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
         }
 
+        // only a scene in the build list loads
         public static void LoadScene(int index)
         {
-            Engine.LoadScene(new Scene(index >= 0 && index < Engine.buildScenes.Count ? Engine.buildScenes[index] : "", index));
+            if (index >= 0 && index < Engine.buildScenes.Count) Engine.LoadScene(new Scene(Engine.buildScenes[index], index));
+            else Debug.LogError("Scene " + index + " couldn't be loaded because it is not in the build settings");
         }
     }
 }

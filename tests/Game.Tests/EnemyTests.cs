@@ -138,7 +138,7 @@ public class EnemyTests : CityTest
         act.SendMessage("OnTriggerEnter", p.GetComponent<Collider>());
         Assert.True(cop.activeEnemy);
         Engine.Run(2.5f);
-        Assert.Equal(10, cop.transform.position.z, 1);
+        Assert.InRange(cop.transform.position.z, 10f, 10.1f);
         Assert.True(Anim(cop).GetBool("isShooter") && Anim(cop).GetBool("weaponOn") && cop.WeaponObj.activeSelf);
         Assert.True(cop.weapon.launched > 3);
     }

@@ -194,7 +194,7 @@ public class GarageTests : EngineTest
 
         // Unity Ads without a video: Vungle, then AppLovin serve the guns' views
         Advertisement.Initialize(null, false);
-        VungleScript.vunglePlacementID = "P";
+        (VungleScript.key, VungleScript.vunglePlacementID) = ("K", "P");
         Make<VungleScript>().gameObject.SetActive(true);
         Engine.Run(0.1f);
         s.BtnClick("btnGuns");

@@ -115,6 +115,7 @@ public class SceneTests : EngineTest
     [Fact]
     public void J50_SkipButtonByFirstRunAndLoadingBarOpenGamePlay()
     {
+        Engine.buildScenes.AddRange(new[] { "Intro", "GamePlay" });
         SkipButtonControl s = Make<SkipButtonControl>();
         (s.skipButton, s.loadingPannel) = (Obj(true), Obj(false));
         s.timeline = s.gameObject.AddComponent<PlayableDirector>();
