@@ -753,7 +753,8 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string name)
         {
-            if (Engine.buildScenes.Contains(name)) LoadScene(Engine.buildScenes.IndexOf(name));
+            int index = Engine.buildScenes.IndexOf(name);
+            if (index >= 0) LoadScene(index);
             else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
         }
 
