@@ -40,7 +40,7 @@ public class SwimmingController : MonoBehaviour
     {
         if (other.gameObject.tag == "pool" && GlobalConstant.playerHealth >= 0)
         {
-            InvokeRepeating("DecreaseHp", 0.2f, 0.1f);
+            if (!IsInvoking("DecreaseHp")) InvokeRepeating("DecreaseHp", 0.2f, 0.1f);
             animator.SetBool("isSwimming", true);
 
             Rigidbody rb = GetComponent<Rigidbody>();

@@ -529,6 +529,11 @@ namespace UnityEngine
             Engine.AddTimer(this, methodName, time, repeatRate);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.timers.Exists(t => t.owner == (object)this && t.method == methodName);
+        }
+
         public void CancelInvoke()
         {
             Engine.timers.RemoveAll(t => t.owner == (object)this);

@@ -254,9 +254,8 @@ public class PlayerTests : CityTest
         GameObject p = Player();
         p.GetComponent<ThirdPersonUserControl>().normalSpeed = 0;
         Collider pool = Tagged("pool");
-        p.SendMessage("OnTriggerStay", pool);
         Engine.SetAxis("Vertical", 1);
-        Engine.Run(0.44f);
+        for (int i = 0; i < 22; i++, Engine.Step()) p.SendMessage("OnTriggerStay", pool);
         Assert.Equal(18, p.transform.position.y);
         Assert.Equal(4.4, p.transform.position.z, 3);
         Assert.Equal(97, GlobalConstant.playerHealth);
