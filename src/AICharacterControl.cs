@@ -145,7 +145,6 @@ public partial class AICharacterControl : MonoBehaviour
             {
                 GlobalConstant.isEnemyFight = false;
                 GlobalConstant.isAttack = false;
-                Dead();
                 return;
             }
         }

@@ -4,6 +4,19 @@ using UnityEngine;
 using Xunit;
 using static AICharacterControl.CharacterAction;
 
+// sends a collision in the physics step, after FixedUpdate and before Update, as the engine does
+class Puncher : MonoBehaviour
+{
+    internal Component target;
+    internal Collision hit;
+
+    void FixedUpdate()
+    {
+        if (hit != null) target.SendMessage("OnCollisionEnter", hit);
+        hit = null;
+    }
+}
+
 public class EnemyTests : CityTest
 {
     // a person as placed in the city: agent, ragdoll bone (first child), gun, death sound, money bag prefab
@@ -74,8 +87,10 @@ public class EnemyTests : CityTest
         GlobalConstant.isAttack = GlobalConstant.isEnemyFight = true;
         ai.SendMessage("OnTriggerEnter", fist);
         Assert.Equal(5, st.hp);
-        ai.SendMessage("OnCollisionEnter", new Collision(fist));
+        Puncher p = new GameObject().AddComponent<Puncher>();
+        (p.target, p.hit) = (ai, new Collision(fist));
         Engine.Step();
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Bag(Clone)");
         Assert.False(ai || GlobalConstant.isAttack || GlobalConstant.isEnemyFight);
         GameObject g = st.gameObject;
         Assert.True(g.GetComponent<Rigidbody>().isKinematic && g.GetComponent<Collider>().isTrigger);
