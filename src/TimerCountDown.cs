@@ -20,7 +20,7 @@ public class TimerCountDown : MonoBehaviour
         if (totalTime > 0)
         {
             totalTime -= Time.deltaTime;
-            UpdateLevelTimer(totalTime);
+            UpdateLevelTimer(Mathf.Max(totalTime, 0));
         }
         else
         {

@@ -166,6 +166,7 @@ public class RaceTests : EngineTest
         Assert.False(GlobalConstant.isGameOver);
         Engine.Run(1f);
         Assert.True(GlobalConstant.isGameOver);
+        Assert.Equal("00:00", t.timerText.text);
         GlobalConstant.isGameOver = false;
         Engine.Run(1f);
         Assert.False(GlobalConstant.isGameOver);
