@@ -133,7 +133,9 @@ public class GamePlayStore : MonoBehaviour {
 			break;
 		case "btnHealth":
 			money = Data.Instance.GetCoins ();
-			if (GlobalConstant.playerHealth < 100) {
+			if (money < 50) {
+				notEnoghMoneyPannel.SetActive (true);
+			} else if (GlobalConstant.playerHealth < 100) {
 				GlobalConstant.playerHealth = 100;
 				money = money - 50;
 				Data.Instance.SetCoins (money);

@@ -196,9 +196,8 @@ public class ThirdPersonUserControl : MonoBehaviour
                 v = Input.GetAxis("Vertical");
                 if (GlobalConstant.isSwmming)
                 {
-                    // Only positive axis values count as swimming. Moving left or back alone
-                    // leaves the sound off.
-                    if (h > 0f || v > 0f)
+                    // Any axis input, in either direction, counts as swimming.
+                    if (h != 0f || v != 0f)
                     {
                         swimingSoundSource.SetActive(true);
                     }
@@ -421,7 +420,7 @@ public class ThirdPersonUserControl : MonoBehaviour
                 }
                 if (GlobalConstant.isSwmming)
                 {
-                    if (h > 0f || v > 0f)
+                    if (h != 0f || v != 0f)
                     {
                         swimingSoundSource.SetActive(true);
                     }
@@ -489,6 +488,8 @@ public class ThirdPersonUserControl : MonoBehaviour
                         {
                             if (GlobalConstant.isGameOver || GlobalConstant.isGameSuccess)
                             {
+                                firMuzzules[GlobalConstant.CurrrentGun].firMuzzul.SetActive(false);
+                                GlobalConstant.isReloadingTime = false;
                                 return;
                             }
                             if (GlobalConstant.ammoCount > 0)
@@ -679,7 +680,7 @@ public class ThirdPersonUserControl : MonoBehaviour
         }
         else
         {
-            animator.SetBool("isSMGun", false);
+            animator.SetBool("isSMGun", true);
         }
     }
 

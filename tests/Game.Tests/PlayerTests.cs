@@ -200,7 +200,7 @@ public class PlayerTests : CityTest
         ThirdPersonUserControl u = p.GetComponent<ThirdPersonUserControl>();
         Assert.True(GlobalConstant.isShootControlOn && GlobalConstant.isChangeControllToFire);
         Assert.Equal(1, GlobalConstant.CurrrentGun);
-        Assert.True(u.GunsObjects[1].activeSelf && !u.GunsObjects[0].activeSelf);
+        Assert.True(u.GunsObjects[1].activeSelf && !u.GunsObjects[0].activeSelf && p.GetComponent<Animator>().GetBool("isSMGun"));
         Assert.Equal("o----------", Gui());
         GameController.Instance.mainCamera.transform.rotation = Quaternion.Euler(0, 80, 0);
         Engine.Step();

@@ -151,6 +151,11 @@ public class ShopTests : EngineTest
         s.BtnClick("btnHealth");
         Assert.Equal(350, Data.Instance.GetCoins());
         Assert.Equal(100, GlobalConstant.playerHealth);
+        GlobalConstant.playerHealth = 10;
+        s.notEnoghMoneyPannel.SetActive(false);
+        Data.Instance.SetCoins(30);
+        s.BtnClick("btnHealth");
+        Assert.Equal((30, 10, true), (Data.Instance.GetCoins(), GlobalConstant.playerHealth, s.notEnoghMoneyPannel.activeSelf));
 
         s.BtnClick("btnCancel");
         Assert.Equal(1, Time.timeScale);
