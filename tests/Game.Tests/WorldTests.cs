@@ -162,10 +162,18 @@ public class WorldTests : EngineTest
         body.tag = "Cars";
         t.SendMessage("OnCollisionEnter", new Collision(body));
         Assert.False(car.gameObject.activeSelf || car.enabled);
-        Engine.Run(0.98f);
+        Engine.Run(0.5f);
+        SWS.splineMove car2 = new GameObject("car2").AddComponent<SWS.splineMove>();
+        GameObject body2 = Child(car2.gameObject, "body", Vector3.zero, typeof(Collider));
+        body2.tag = "Cars";
+        t.SendMessage("OnCollisionEnter", new Collision(body2.GetComponent<Collider>()));
+        Engine.Run(0.48f);
         Assert.False(car.gameObject.activeSelf);
         Engine.Run(0.04f);
         Assert.True(car.gameObject.activeSelf && car.enabled && car.moving);
+        Assert.False(car2.gameObject.activeSelf);
+        Engine.Run(0.5f);
+        Assert.True(car2.gameObject.activeSelf && car2.enabled && car2.moving);
 
         AIVehicle ai = new GameObject("ai", typeof(Collider)).AddComponent<AIVehicle>();
         SignIndication sign = new GameObject("sign").AddComponent<SignIndication>();
