@@ -81,9 +81,9 @@ public partial class AICharacterControl : MonoBehaviour
             agent.SetDestination(RandomNavmeshLocation(200));
         }
 
-        StartCoroutine(ChangePosition());
-
         myCouritine = ChangePosition();
+
+        StartCoroutine(myCouritine);
     }
 
     protected virtual void MuckAbout()
@@ -642,7 +642,7 @@ public partial class AICharacterControl : MonoBehaviour
 
     public void HandsUpStop()
     {
-        if (!audioSource.isPlaying)
+        if (audioSource.isPlaying)
         {
             audioSource.Stop();
         }
