@@ -186,7 +186,10 @@ public class GuideText : MonoBehaviour
                 }
                 guidController.sentenceList = sentenceList;
                 guidController.ShowText();
-                other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
+                if (nextPoint != null && nextPoint.Length > 0)
+                {
+                    other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
+                }
                 if (isMoneyRecieve == true)
                 {
                     int coin = Data.Instance.GetCoins();
@@ -224,10 +227,9 @@ public class GuideText : MonoBehaviour
         }
         if (other.gameObject.tag == "P_Vehicle")
         {
-            mapIcon.HideItem();
-
             if (isPassengerPoint == true || isPassengerDrop == true || isWeaoponPickUpPoint == true)
             { 
+                mapIcon.HideItem();
                
 
                 if (isWeaoponPickUpPoint == true)
@@ -246,6 +248,7 @@ public class GuideText : MonoBehaviour
                     int coin = Data.Instance.GetCoins();
                     coin += moneyGive;
                     Data.Instance.SetCoins(coin);
+                    GameUI.Instance.panels.money.text = Data.Instance.GetCoins() + string.Empty;
                 }
 
                 // this code for setting up the next 
@@ -261,7 +264,7 @@ public class GuideText : MonoBehaviour
                 {
                     GameController.Instance.arrowManager.arrow.SetActive(false);
                 }
-                else
+                else if (nextPoint != null && nextPoint.Length > 0)
                 {
                     GameController.Instance.arrowManager.target = nextPoint[0].transform;
                 }
