@@ -84,12 +84,7 @@ public class FightController : MonoBehaviour {
 
                     Invoke("KickStop", 0.9f);
 
-                    kickSoundPlay();
-
                     GlobalConstant.isAttack = true;
-
-
-                    kickSoundPlay();
 
                    
                 }

@@ -18,7 +18,7 @@ public class ShutterController : MonoBehaviour
         if (other.gameObject.tag == "vehicle_collider")
         {
             isClose = false;
-            if (transform.position != EndPosition.transform.position)
+            if (shutter.transform.position != EndPosition.transform.position)
             {
                 shutter.transform.position = Vector3.Lerp(shutter.transform.position, EndPosition.transform.position, speed * Time.deltaTime);
             }
@@ -36,7 +36,7 @@ public class ShutterController : MonoBehaviour
     {
         if (isClose)
         {
-            if (transform.position != startPosition.transform.position)
+            if (shutter.transform.position != startPosition.transform.position)
             {
                 shutter.transform.position = Vector3.Lerp(shutter.transform.position, startPosition.transform.position, speed * Time.deltaTime);
             }

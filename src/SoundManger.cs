@@ -79,6 +79,7 @@ public class SoundManger : MonoBehaviour
     public void OnBikeSound()
     {
         sourcePlaying.clip = S_OnBike;
+        sourcePlaying.Play();
     }
 
     public void OnFireSoundPeople()
