@@ -24,7 +24,7 @@ public class AchievementItem : MonoBehaviour
         float Temp = ((float)1.0 / targetP);
         float Amount = Temp * Data.Instance.GetAchievementProgressData(name.text);
 
-        progressSlider.fillAmount += Amount;
+        progressSlider.fillAmount = Amount;
     }
 
     public void BarProgress()

@@ -52,7 +52,8 @@ public class AchievementUpdater : MonoBehaviour
         /// <summary>
         /// Complete And Incomplete
         /// </summary>
-        if (Data.Instance.GetAchievementProgressData(name) == achievementManager.achivementList[UpdatedItemIndex].targetP)
+        // Complete on the step that reaches or passes the target, once.
+        if (SetMoney < achievementManager.achivementList[UpdatedItemIndex].targetP && Data.Instance.GetAchievementProgressData(name) >= achievementManager.achivementList[UpdatedItemIndex].targetP)
         {
             achievementManager.achivementList[UpdatedItemIndex].image.sprite = achievementManager.Achievements[UpdatedItemIndex].IconComplete;
             GlobalConstant.notificationCount += 1;

@@ -7,13 +7,12 @@ public class AchievementTests : StoreSceneTest
 {
     static readonly Sprite Done = new Sprite(), Todo = new Sprite();
 
-    // the list with its row prefab (empty bar, hidden claim button); rewards 250, 500, 750...
+    // the list with its row prefab (full bar as an Image starts, hidden claim button); rewards 250, 500, 750...
     static AchievementManager List(params (string name, float target)[] a)
     {
         AchievementItem row = new GameObject().AddComponent<AchievementItem>();
         GameObject r = row.gameObject;
         (row.name, row.Description, row.rewardText, row.image, row.progressSlider) = (Add<Text>(r), Add<Text>(r), Add<Text>(r), Add<Image>(r), Add<Image>(r));
-        row.progressSlider.fillAmount = 0;
         row.claimBtn = Add<Image>(r).gameObject;
         row.claimBtn.SetActive(false);
         AchievementManager m = Make<AchievementManager>();
@@ -63,7 +62,7 @@ public class AchievementTests : StoreSceneTest
         Data.Instance.SetCoins(300);
         Store();
         ObjectSelection g = Garage();
-        AchievementManager m = List(("DIE 10 TIME", 2), ("UNLOCK 2ND CAR", 1));
+        AchievementManager m = List(("DIE 10 TIME", 1.5f), ("UNLOCK 2ND CAR", 1));
         AchievementItem die = m.achivementList[0], car = m.achivementList[1];
         Collider truck = new GameObject().AddComponent<SphereCollider>();
         truck.tag = "Vehicle";
@@ -78,7 +77,7 @@ public class AchievementTests : StoreSceneTest
         // one life counts once however often it is hit
         Die().SendMessage("OnTriggerEnter", truck);
         Assert.Equal(1, Progress("DIE 10 TIME"));
-        Assert.Equal(0.5f, die.progressSlider.fillAmount);
+        Assert.Equal(1 / 1.5f, die.progressSlider.fillAmount, 4);
         Assert.False(die.claimBtn.activeSelf);
         Assert.Same(Todo, die.image.sprite);
         Die();
