@@ -259,6 +259,8 @@ public class AdsCaller : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        // each screen opening starts the fallback chain from the first priority
+        count = 0;
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
             switch (adLocation)
@@ -405,7 +407,7 @@ public class AdsCaller : MonoBehaviour
             {
                 if (AdsIds.CB_Promotion)
                 {
-                    Chartboost.cacheInterstitial(CBLocation.MainMenuEnd);
+                    Chartboost.cacheInterstitial(CBLocation.Static);
                 }
                 if (AdMob.IsInterstitialReady())
                 {

@@ -60,12 +60,13 @@ public class AdsTests : EngineTest
             + new string('L', lovin) + new string('V', vungle);
     }
 
-    static void Open(AdsCaller.AdLocation loc)
+    static AdsCaller Open(AdsCaller.AdLocation loc)
     {
         AdsCaller c = Make<AdsCaller>();
         c.adLocation = loc;
         c.gameObject.SetActive(true);
         Engine.Run(0.1f);
+        return c;
     }
 
     static T AdMobField<T>(string name)
@@ -211,6 +212,19 @@ public class AdsTests : EngineTest
         PlayerPrefs.SetInt("AdsShow", 1);
         Open(AdsCaller.AdLocation.GameEnd);
         Assert.Equal(shown, Shown());
+    }
+
+    [Fact]
+    public void J13_ReopenedScreenStartsTheChainAgain()
+    {
+        Net("");
+        PlayerPrefs.SetInt("AdsShow", 1);
+        AdsCaller c = Open(AdsCaller.AdLocation.GameEnd);
+        Assert.Equal("", Shown());
+        Advertisement.Initialize("unity", false);
+        c.gameObject.SetActive(false);
+        c.gameObject.SetActive(true);
+        Assert.Equal("U", Shown());
     }
 
     [Fact]
