@@ -550,7 +550,8 @@ public class ObjectSelection : MonoBehaviour
                 isCharaterPannel = false;
                 isVehiclePannel = true;
                 isInAppCash = false;
-                VehicleSelectBtn(Data.Instance.GetSelectedVehicle());
+                VehicleSelectBtn(vehicle.vehicleType == VehicleType.MonsterTruck ? Data.Instance.GetSelectedVehicleMonster()
+                    : vehicle.vehicleType == VehicleType.FunnyVehicle ? Data.Instance.GetSelectedVehicleFunny() : Data.Instance.GetSelectedVehicle());
 
 
                 packPannel.SetActive(false);
@@ -827,9 +828,24 @@ public class ObjectSelection : MonoBehaviour
             if (Data.Instance.GetTotalWatchVideoVehicle(id) == vehicle.targetWatch[id])
             {
                 buyPannel.SetActive(false);
-                purchaseItem = Data.Instance.GetPurchaseVehicleList().ToList();
-                purchaseItem.Add(id);
-                Data.Instance.SetPurchaseVehicleList(purchaseItem.ToArray());
+                if (vehicle.vehicleType == VehicleType.MonsterTruck)
+                {
+                    purchaseItem = Data.Instance.GetPurchaseMonsterTruckList().ToList();
+                    purchaseItem.Add(id);
+                    Data.Instance.SetPurchaseMonsterTruckList(purchaseItem.ToArray());
+                }
+                else if (vehicle.vehicleType == VehicleType.FunnyVehicle)
+                {
+                    purchaseItem = Data.Instance.GetPurchaseFunnyVehicleList().ToList();
+                    purchaseItem.Add(id);
+                    Data.Instance.SetPurchaseFunnyVehicleList(purchaseItem.ToArray());
+                }
+                else
+                {
+                    purchaseItem = Data.Instance.GetPurchaseVehicleList().ToList();
+                    purchaseItem.Add(id);
+                    Data.Instance.SetPurchaseVehicleList(purchaseItem.ToArray());
+                }
             }
         }
         if (isGunsPannel == true)

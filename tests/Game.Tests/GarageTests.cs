@@ -33,7 +33,7 @@ public class GarageTests : EngineTest
         s.spriteChanger = new ObjectSelection.SpriteChnage { highlitedBgBtn = Gos(4).Select(o => o.AddComponent<Image>()).ToArray() };
         s.vehicle = new ObjectSelection.Vehicle { vehicleType = type, vehicleMesh = Gos(3), Glow = Gos(3), vehicl_Price = new[] { 0, 300, 800 }, targetWatch = new[] { 0, 0, 2 }, scrollView = Off() };
         s.guns = new ObjectSelection.Guns { gunsMesh = Gos(3), Glow = Gos(3), gun_Price = new[] { 0, 200, 400 }, targetWatch = new[] { 0, 1, 1 }, scrollView = Off() };
-        s.charaters = new ObjectSelection.Charaters { charater_Mesh = Gos(3), Glow = Gos(3), charater_Price = new[] { 0, 250, 500 }, scrollView = Off() };
+        s.charaters = new ObjectSelection.Charaters { charater_Mesh = Gos(3), Glow = Gos(3), charater_Price = new[] { 0, 250, 500 }, targetWatch = new[] { 0, 1, 1 }, scrollView = Off() };
         s.inAppCash = new ObjectSelection.InAppMoney { cashModel = Gos(2), Glow = Gos(2), cash_Price = new[] { 1f, 5f }, scrollView = Off() };
         (s.errorPannel, s.buyPannel, s.equippedButton, s.gobtn, s.packPannel) = (Off(), Off(), Off(), Off(), Off());
         (s.pricePannel, s.unlockAllButton, s.packInAppBtn) = (Gos(1)[0], Gos(1)[0], Gos(4));
@@ -164,17 +164,24 @@ public class GarageTests : EngineTest
         s.GunSelectBtn(1);
         s.Equipped();
         Assert.Equal(1, Data.Instance.GetSelectedGun());
+        s.BtnClick("btnCar");
+        Assert.True(s.vehicle.vehicleMesh[2].activeSelf && !s.vehicle.vehicleMesh[0].activeSelf);
         s.gameObject.SetActive(false);
         s.gameObject.SetActive(true);
         Assert.True(s.vehicle.vehicleMesh[2].activeSelf);
         Assert.Equal("Selected", s.g_priceText.text);
     }
 
-    [Fact]
-    public void J22_FinishedVideosUnlockTheItemExactlyAtTheTarget()
+    [Theory]
+    [InlineData(VT.Cars)]
+    [InlineData(VT.MonsterTruck)]
+    [InlineData(VT.FunnyVehicle)]
+    public void J22_FinishedVideosUnlockTheItemExactlyAtTheTarget(VT type)
     {
+        System.Func<int[]> owned = type == VT.Cars ? Data.Instance.GetPurchaseVehicleList
+            : type == VT.MonsterTruck ? Data.Instance.GetPurchaseMonsterTruckList : Data.Instance.GetPurchaseFunnyVehicleList;
         Advertisement.Initialize("game", false);
-        ObjectSelection s = Garage();
+        ObjectSelection s = Garage(type);
         s.VehicleSelectBtn(2);
         Engine.internetReachability = NetworkReachability.NotReachable;
         s.WatchVideoBtn();
@@ -188,7 +195,7 @@ public class GarageTests : EngineTest
             s.WatchVideoBtn();
             Engine.Step();
             Assert.Equal(n, Data.Instance.GetTotalWatchVideoVehicle(2));
-            Assert.Equal(n < 2 ? new[] { 0 } : new[] { 0, 2 }, Data.Instance.GetPurchaseVehicleList());
+            Assert.Equal(n < 2 ? new[] { 0 } : new[] { 0, 2 }, owned());
             Assert.Equal(n < 2, s.buyPannel.activeSelf);
         }
 
@@ -209,6 +216,11 @@ public class GarageTests : EngineTest
         s.WatchVideoBtn();
         Engine.Step();
         Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseGunsList());
+        s.BtnClick("btnCharacter");
+        s.CharaterSelectBtn(2);
+        s.WatchVideoBtn();
+        Engine.Step();
+        Assert.Equal(new[] { 0, 2 }, Data.Instance.GetPurchaseCharacterList());
     }
 
     [Fact]
