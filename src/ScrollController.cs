@@ -11,13 +11,13 @@ public class ScrollController : MonoBehaviour
 
     public void Update()
     {
-        // A new press clears the flag so one more snap can happen.
+        // A new press clears the flag so one more snap can happen once the press ends.
         if (Input.GetMouseButtonDown(0))
         {
             isValueChange = false;
             Debug.Log("MouseDonw");
         }
-        else
+        else if (!Input.GetMouseButton(0))
         {
             if (isValueChange == false)
             {

@@ -594,6 +594,11 @@ namespace UnityEngine
             return Down("button:" + name);
         }
 
+        public static bool GetMouseButton(int button)
+        {
+            return Engine.held.Contains("mouse:" + button);
+        }
+
         public static bool GetMouseButtonDown(int button)
         {
             return Down("mouse:" + button);

@@ -151,6 +151,9 @@ public class EffectTests : EngineTest
         Assert.Equal(250, sc.scrollContant.anchoredPosition.y);
         Engine.SetMouseButton(0, true);
         Engine.Run(0.04f);
+        Assert.Equal(250, sc.scrollContant.anchoredPosition.y);
+        Engine.SetMouseButton(0, false);
+        Engine.Step();
         Assert.Equal(200, sc.scrollContant.anchoredPosition.y);
         float fov = cam.fieldOfView, x = cam.transform.position.x;
         Engine.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-9, 0) });

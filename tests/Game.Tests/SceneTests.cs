@@ -151,14 +151,14 @@ public class SceneTests : EngineTest
     [Fact]
     public void J51_SceneSwitchAfterItsTimeAndMenuButtons()
     {
-        Engine.buildScenes.AddRange(new[] { "Splash", "Menu", "GamePlay" });
+        Engine.buildScenes.AddRange(new[] { "Splash", "Menu", "Garage", "GamePlay" });
         SceneSwitch w = Make<SceneSwitch>();
-        w.time = 3;
+        (w.time, w.scene) = (3, 2);
         On(w);
         Engine.Run(2.9f);
         Assert.Equal("", SceneManager.GetActiveScene().name);
         Engine.Run(0.2f);
-        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
 
         AdsTest a = Make<AdsTest>();
         (a.MainMenuPannel, a.selectionPannel) = (Obj(true), Obj(false));
@@ -167,7 +167,7 @@ public class SceneTests : EngineTest
         a.BtnMainMenu();
         Assert.True(a.MainMenuPannel.activeSelf && !a.selectionPannel.activeSelf);
         a.BtnGamePlay();
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
