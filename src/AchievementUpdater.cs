@@ -20,7 +20,7 @@ public class AchievementUpdater : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new AchievementUpdater();
+                instance = new GameObject("AchievementUpdater").AddComponent<AchievementUpdater>();
             }
             return instance;
         }

@@ -12,7 +12,7 @@ public class Data : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new Data();
+                instance = new GameObject("Data").AddComponent<Data>();
             }
             return instance;
         }

@@ -216,6 +216,8 @@ public class ShowAds : MonoBehaviour
     /// </summary>
     public void ShowRewardedAd()
     {
+        this.rewarded.SetActive(false);
+        this.simple.SetActive(false);
         if (Advertisement.IsReady("rewardedVideo"))
         {
             ShowOptions options = new ShowOptions();

@@ -266,6 +266,7 @@ public class AdsTests : EngineTest
         Net(ready);
         GlobalConstant.watchVideo = 5;
         ShowAds ads = Make<ShowAds>();
+        (ads.simple, ads.rewarded) = (new GameObject(), new GameObject());
         ads.gameObject.SetActive(true);
         ads.ShowRewardedAd();
         Engine.Run(0.1f);
