@@ -17,7 +17,7 @@ public class ANIMATION : MonoBehaviour
 
     private void Start()
     {
-        // Index is group * 3 + (cargoitems - 1), where the level groups are 1–2, 3–5, 6–8, 9–11
+        // Index is group * 3 + (cargoitems - 1), where the level groups are 0–2, 3–5, 6–8, 9–11
         // and 12–14. For example, level 7 with 2 items gives index 7. Other levels or counts leave
         // the inspector value.
         if (GlobalConstant.currentLevel <= 2)
@@ -97,7 +97,7 @@ public class ANIMATION : MonoBehaviour
         }
         // Sequence: 1.25 s until the slap animator starts, +1 s until the cargo falls under
         // physics, +0.5 s until it is reparented, 2.75 s in total.
-        base.Invoke("wait", 1.25f);
+        Invoke("wait", 1.25f);
     }
 
     private void Update()
@@ -107,7 +107,7 @@ public class ANIMATION : MonoBehaviour
     private void wait()
     {
         this.slap.GetComponent<Animator>().enabled = true;
-        base.Invoke("wait1", 1f);
+        Invoke("wait1", 1f);
     }
 
     private void wait1()
@@ -117,7 +117,7 @@ public class ANIMATION : MonoBehaviour
         {
             this.cargoactive.GetComponent<objectsize>().size[i].GetComponent<Rigidbody>().isKinematic = false;
         }
-        base.Invoke("wait2", 0.5f);
+        Invoke("wait2", 0.5f);
     }
 
     private void wait2()

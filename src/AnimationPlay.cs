@@ -9,8 +9,8 @@ public class AnimationPlay : MonoBehaviour
 
     private void Start()
     {
-        this.anim = base.GetComponent<Animation>();
-        this.anim.Play();
+        anim = GetComponent<Animation>();
+        anim.Play();
     }
 
     private void Update()

@@ -37,7 +37,7 @@ public class CullingObject : MonoBehaviour
     {
         objects = Physics.OverlapSphere(transform.position, radius);
         //find the all the mesh renderer in old container which is enabled that we active in every frame manually//
-        AllOnObject = objects.Where(e => e.GetComponent<MeshRenderer>() != null).Select(d => d.GetComponent<MeshRenderer>()).ToList<MeshRenderer>();
+        AllOnObject = objects.Where(e => e.GetComponent<MeshRenderer>() != null).Select(d => d.GetComponent<MeshRenderer>()).ToList();
         //find the nearest object and active the mesh renderer component for that object//
         if (AllOnObject.Count > 0)
         {
@@ -61,7 +61,7 @@ public class CullingObject : MonoBehaviour
             //find neary object with range//
             objects = Physics.OverlapSphere(transform.position, radius);
             //find the all the mesh renderer in old container which is enabled that we active in every frame manually//
-            AllOnObject = objects.Where(e => e.GetComponent<MeshRenderer>() != null).Select(d => d.GetComponent<MeshRenderer>()).ToList<MeshRenderer>();
+            AllOnObject = objects.Where(e => e.GetComponent<MeshRenderer>() != null).Select(d => d.GetComponent<MeshRenderer>()).ToList();
             //find the nearest object and active the mesh renderer component for that object//
             if (AllOnObject.Count > 0)
             {

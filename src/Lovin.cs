@@ -7,8 +7,8 @@ public class Lovin : MonoBehaviour
 
     public static bool rewardedAd;
     public static bool simpleAd;
-    Scene ActiveSceneName;
-    private int MenuSceneName = 1;
+    Scene activeScene;
+    private int menuSceneIndex = 1;
     private int count;
 
     private void Awake()
@@ -38,9 +38,9 @@ public class Lovin : MonoBehaviour
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
 
-            ActiveSceneName = SceneManager.GetActiveScene();
+            activeScene = SceneManager.GetActiveScene();
             // Entering the menu scene (build index 1) resets the reload retry count.
-            if (ActiveSceneName.buildIndex == MenuSceneName)
+            if (activeScene.buildIndex == menuSceneIndex)
             {
                 count = 0;
             }
@@ -49,7 +49,7 @@ public class Lovin : MonoBehaviour
                 PlayerPrefs.SetString("a", "rewarded ad is called");
                 // The event is pipe-separated; field 1 must parse as a number and field 2 must
                 // exist, or no reward is granted.
-                var split = ev.Split(new char[] { '|' });
+                var split = ev.Split('|');
                 double amount = double.Parse(split[1]);
                 AudioListener.volume = 1;
                 string currencyType = split[2];

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class PositionManager : MonoBehaviour
 {
-    public List<global::InfoItem> allBalls;
+    public List<InfoItem> allBalls;
     public List<int> indexList;
 
 
@@ -23,7 +23,7 @@ public class PositionManager : MonoBehaviour
     void Update()
     {
 
-        allBalls = allBalls.Where((a) => { return a != null; }).ToList();
+        allBalls = allBalls.Where(a => a != null).ToList();
 
         //order the list by their distance
         allBalls = allBalls.OrderBy(x => x.distance).ToList();

@@ -22,14 +22,12 @@ public class VungleScript : MonoBehaviour
     {
         // key and vunglePlacementID must be set before Start. Dictionary.Add throws on a null
         // placement ID.
-        UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
-        Dictionary<string, bool> dictionary;
-        Dictionary<string, bool> dictionary2 = new Dictionary<string, bool>();
-        dictionary2.Add(vunglePlacementID, false);
-        dictionary = dictionary2;
-        string[] array = new string[dictionary.Keys.Count];
-        dictionary.Keys.CopyTo(array, 0);
-        Vungle.init(key, array);
+        DontDestroyOnLoad(this.gameObject);
+        Dictionary<string, bool> placements = new Dictionary<string, bool>();
+        placements.Add(vunglePlacementID, false);
+        string[] placementIds = new string[placements.Keys.Count];
+        placements.Keys.CopyTo(placementIds, 0);
+        Vungle.init(key, placementIds);
     }
 
     private void OnEnable()

@@ -15,11 +15,11 @@ public class controlswitch : MonoBehaviour
     /// </summary>
     public Sprite[] changeimage;
 
-    private int i;
+    private int activeController;
 
     private void Start()
     {
-        this.i = 0;
+        this.activeController = 0;
     }
 
     private void Update()
@@ -28,23 +28,23 @@ public class controlswitch : MonoBehaviour
 
     public void Switch()
     {
-        if (this.i == 0)
+        if (this.activeController == 0)
         {
             RCC_Settings.Instance.mobileController = RCC_Settings.MobileController.SteeringWheel;
             this.controls.GetComponent<Image>().sprite = this.changeimage[0];
-            this.i = 1;
+            this.activeController = 1;
         }
-        else if (this.i == 1)
+        else if (this.activeController == 1)
         {
             RCC_Settings.Instance.mobileController = RCC_Settings.MobileController.TouchScreen;
             this.controls.GetComponent<Image>().sprite = this.changeimage[1];
-            this.i = 0;
+            this.activeController = 0;
         }
-        else if (this.i == 2)
+        else if (this.activeController == 2)
         {
             RCC_Settings.Instance.mobileController = RCC_Settings.MobileController.TouchScreen;
-            base.gameObject.GetComponent<Image>().sprite = this.changeimage[2];
-            this.i = 0;
+            this.gameObject.GetComponent<Image>().sprite = this.changeimage[2];
+            this.activeController = 0;
         }
     }
 }

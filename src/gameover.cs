@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -21,11 +20,11 @@ public class gameover : MonoBehaviour
             // totalcargoitems must be set to the number of cargo pieces beforehand. Game over
             // fires only when the count reaches exactly 0.
             GlobalConstant.totalcargoitems--;
-            UnityEngine.Object.Destroy(base.gameObject.GetComponent<Rigidbody>());
-            base.gameObject.transform.parent = GameObject.Find("ObjectFall").transform;
+            Destroy(gameObject.GetComponent<Rigidbody>());
+            gameObject.transform.parent = GameObject.Find("ObjectFall").transform;
             if (GlobalConstant.totalcargoitems == 0)
             {
-                base.Invoke("ok", 2f);
+                Invoke("ok", 2f);
             }
         }
     }
