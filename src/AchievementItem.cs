@@ -21,17 +21,12 @@ public class AchievementItem : MonoBehaviour
     {
         // Fill is stored progress divided by target. For example, a target of 10 with stored
         // progress of 4 gives 0.4; Unity clamps fillAmount to 0..1.
-        float Temp = ((float)1.0 / targetP);
-        float Amount = Temp * Data.Instance.GetAchievementProgressData(name.text);
-
-        progressSlider.fillAmount = Amount;
+        progressSlider.fillAmount = 1f / targetP * Data.Instance.GetAchievementProgressData(name.text);
     }
 
     public void BarProgress()
     {
-        float Temp = ((float)1.0 / targetP);
-        float Amount = Temp * Data.Instance.GetAchievementProgressData(name.text);
-        progressSlider.fillAmount = Amount;
+        progressSlider.fillAmount = 1f / targetP * Data.Instance.GetAchievementProgressData(name.text);
     }
 
     /// <summary>
@@ -40,8 +35,8 @@ public class AchievementItem : MonoBehaviour
     public void ClaimBtn()
     {
         // The reward text holds RewardPoints as written by the manager, so it parses as an int.
-        int a = int.Parse(rewardText.text);
-        Data.Instance.SetCoins(a + Data.Instance.GetCoins());
+        int reward = int.Parse(rewardText.text);
+        Data.Instance.SetCoins(reward + Data.Instance.GetCoins());
      
         /// <summary>
         /// coins Mony in Ui

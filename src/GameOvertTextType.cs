@@ -14,8 +14,7 @@ public class GameOvertTextType : MonoBehaviour {
 	}
 
 	IEnumerator PlayText(){
-		string str = story;
-		foreach (char c in str) {
+		foreach (char c in story) {
 			txt.text += c;
 			yield return new WaitForSeconds (0.2f);
 		}

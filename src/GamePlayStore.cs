@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,7 +36,6 @@ public class GamePlayStore : MonoBehaviour {
 			money = money - priceItem [index];
 			Data.Instance.SetCoins (money);
 			GlobalConstant.ammoCount = GlobalConstant.ammoCount + itemStrength [index];
-			int i = Data.Instance.getAmmo ();
 			Data.Instance.SetAmmo (GlobalConstant.ammoCount);
 			moneyText.text = Data.Instance.GetCoins () + "";
 			ammoText.text = GlobalConstant.ammoCount + "";
@@ -164,7 +162,6 @@ public class GamePlayStore : MonoBehaviour {
 			break;
 		}
 	}
-	static Dictionary<string ,int> rr;
 	void OnEnable(){
 		ammoText.text = GlobalConstant.ammoCount + "";
 		moneyText.text = Data.Instance.GetCoins () + "";

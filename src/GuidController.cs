@@ -58,8 +58,7 @@ public class GuidController : MonoBehaviour {
 	IEnumerator PlayText(string story)
 	{
 		sentence.text = string.Empty;
-		string str = story;
-		foreach (char c in str) {
+		foreach (char c in story) {
 			if (!isSkip) {
 				sentence.text += c;
 				yield return new WaitForSeconds (0.01f);

@@ -29,7 +29,6 @@ public class SwimmingController : MonoBehaviour
     {
         animator.SetBool("isSwimming", true);
 
-        Rigidbody rb = GetComponent<Rigidbody>();
         GetComponent<HeadLookController>().enabled = false;
         isSwimming = true;
         GlobalConstant.isSwmming = true;
@@ -49,12 +48,12 @@ public class SwimmingController : MonoBehaviour
 
             isSwimming = true;
             GlobalConstant.isSwmming = true;
-            Vector3 trans = transform.position;
-            if (trans.y != upRange)
+            Vector3 position = transform.position;
+            if (position.y != upRange)
             {
-                trans.y = upRange;
+                position.y = upRange;
             }
-            transform.position = trans;
+            transform.position = position;
 
         }
         else

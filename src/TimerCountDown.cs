@@ -39,7 +39,6 @@ public class TimerCountDown : MonoBehaviour
     {
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatedSeconds = seconds.ToString();
         if (seconds == 60)
         {
             seconds = 0;
