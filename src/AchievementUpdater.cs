@@ -33,8 +33,8 @@ public class AchievementUpdater : MonoBehaviour
     {
         // The manager is looked up on every call and must be present in the scene.
         achievementManager = FindObjectOfType<AchievementManager>();
-        float SetMoney = Data.Instance.GetAchievementProgressData(name);
-        Data.Instance.SetAchievementProgressData(name, SetMoney + progress);
+        float previousProgress = Data.Instance.GetAchievementProgressData(name);
+        Data.Instance.SetAchievementProgressData(name, previousProgress + progress);
 
         // If no name matches, UpdatedItemIndex keeps its previous value, which is 0 on the first
         // call.
@@ -53,7 +53,7 @@ public class AchievementUpdater : MonoBehaviour
         /// Complete And Incomplete
         /// </summary>
         // Complete on the step that reaches or passes the target, once.
-        if (SetMoney < achievementManager.achivementList[UpdatedItemIndex].targetP && Data.Instance.GetAchievementProgressData(name) >= achievementManager.achivementList[UpdatedItemIndex].targetP)
+        if (previousProgress < achievementManager.achivementList[UpdatedItemIndex].targetP && Data.Instance.GetAchievementProgressData(name) >= achievementManager.achivementList[UpdatedItemIndex].targetP)
         {
             achievementManager.achivementList[UpdatedItemIndex].image.sprite = achievementManager.Achievements[UpdatedItemIndex].IconComplete;
             GlobalConstant.notificationCount += 1;

@@ -531,15 +531,15 @@ public class Data : MonoBehaviour
     }
 
     /*   ACHIEVEMENT DATA*/
-    public bool GetAchivementPoint(int name)
+    public bool GetAchivementPoint(int pointId)
     {
-        bool point = PlayerPrefsX.GetBool("pointAchivement" +name,false);
+        bool point = PlayerPrefsX.GetBool("pointAchivement" + pointId,false);
 
         return point;
     }
-    public void SetAchivementPoint(int name, bool value)
+    public void SetAchivementPoint(int pointId, bool value)
     {
-        PlayerPrefsX.SetBool("pointAchivement" + name,value);
+        PlayerPrefsX.SetBool("pointAchivement" + pointId,value);
     }
 
     public int GetCalimAchivement()

@@ -169,7 +169,7 @@ public class ThirdPersonUserControl : MonoBehaviour
                     touchControl.touchZones[10].enableGetButton = false;
                     touchControl.sticks[0].disableGui = false;
                     touchControl.sticks[0].enableGetAxis = true;
-                    int[] currentGunsind = Data.Instance.GetPurchaseGunsList();
+                    int[] purchasedGuns = Data.Instance.GetPurchaseGunsList();
 
                 }
 
@@ -323,9 +323,9 @@ public class ThirdPersonUserControl : MonoBehaviour
                 // gun each time. The purchased list must not be empty.
                 if (Input.GetKey(KeyCode.B))
                 {
-                    int[] currentGunsind = Data.Instance.GetPurchaseGunsList();
+                    int[] purchasedGuns = Data.Instance.GetPurchaseGunsList();
 
-                    GlobalConstant.CurrrentGun = currentGunsind[0];
+                    GlobalConstant.CurrrentGun = purchasedGuns[0];
                     GlobalConstant.isShootControlOn = true;
                     GlobalConstant.isChangeControllToFire = true;
 
@@ -554,9 +554,9 @@ public class ThirdPersonUserControl : MonoBehaviour
                 if (CFInput.GetButtonDown("SwichControlShoot"))
                 {
                     GlobalConstant.isChangeControllToFire = true;
-                    int[] currentGunsind = Data.Instance.GetPurchaseGunsList();
+                    int[] purchasedGuns = Data.Instance.GetPurchaseGunsList();
 
-                    GlobalConstant.CurrrentGun = currentGunsind[0] ;
+                    GlobalConstant.CurrrentGun = purchasedGuns[0] ;
                     GlobalConstant.isShootControlOn = true;
 
                     if (GlobalConstant.isShootControlOn)
@@ -659,9 +659,9 @@ public class ThirdPersonUserControl : MonoBehaviour
     private void ShootControl()
     {
         GlobalConstant.isChangeControllToFire = true;
-        int[] currentGunsind = Data.Instance.GetPurchaseGunsList();
+        int[] purchasedGuns = Data.Instance.GetPurchaseGunsList();
 
-        GlobalConstant.CurrrentGun = currentGunsind[0];
+        GlobalConstant.CurrrentGun = purchasedGuns[0];
         GlobalConstant.isShootControlOn = true;
 
         if (GlobalConstant.isShootControlOn)
