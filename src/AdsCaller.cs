@@ -18,8 +18,8 @@ public class AdsCaller : MonoBehaviour
     }
     public AdLocation adLocation;
     /// <summary>
-    /// Step in the fallback chain. It is reset to 0 when an ad shows and raised before each retry;
-    /// at 4 no further network is tried.
+    /// Step in the fallback chain. It is reset to 0 on each opening and when an ad shows, and raised
+    /// before each retry; at 4 no further network is tried.
     /// </summary>
     int count;
     bool isMainMenuEnd = false;

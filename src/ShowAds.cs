@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 public class ShowAds : MonoBehaviour
 {
     /// <summary>
-    /// Ad prompt panels. Every ad call hides both before trying to show an ad.
+    /// Ad prompt panels. The Vungle, Unity and rewarded ad calls hide both before trying to show an ad.
     /// </summary>
     public GameObject simple, rewarded;
 
